@@ -48,6 +48,9 @@ public abstract class GameTest : IDisposable
 		return output.ToString().Substring(from);
 	}
 
+	/// <summary>All that the test printed so far.</summary>
+	protected string Printed => output.ToString();
+
 	protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
 	public void Dispose()
