@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI and event classes (UnityEngine.UI, UnityEngine.Events): plain state,
 // nothing is drawn. As in the engine, setting a toggle or slider to a new value raises its event.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
@@ -51,39 +52,32 @@ namespace UnityEngine.UI
 		public ColorBlock colors = ColorBlock.defaultColorBlock;
 	}
 
-	public class Toggle : Component
+	/// <summary>A control whose value raises onValueChanged when it is set to a new one.</summary>
+	public abstract class ValueControl<T> : Component
 	{
-		public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
-		bool on;
+		public UnityEvent<T> onValueChanged = new UnityEvent<T>();
+		T current;
 
-		public bool isOn
-		{
-			get => on;
-			set
-			{
-				if (on == value)
-					return;
-				on = value;
-				onValueChanged.Invoke(value);
-			}
-		}
-	}
-
-	public class Slider : Component
-	{
-		public UnityEvent<float> onValueChanged = new UnityEvent<float>();
-		float current;
-
-		public float value
+		protected T Value
 		{
 			get => current;
 			set
 			{
-				if (current == value)
+				if (EqualityComparer<T>.Default.Equals(current, value))
 					return;
 				current = value;
 				onValueChanged.Invoke(value);
 			}
 		}
+	}
+
+	public class Toggle : ValueControl<bool>
+	{
+		public bool isOn { get => Value; set => Value = value; }
+	}
+
+	public class Slider : ValueControl<float>
+	{
+		public float value { get => Value; set => Value = value; }
 	}
 }
