@@ -91,14 +91,12 @@ public static class Program
 	static Transform Find(string path)
 	{
 		string[] names = path.Split('/');
-		Transform found = Engine.Scene.FirstOrDefault(g => g.name == names[0] && g.activeInHierarchy)?.transform;
+		Transform found = Engine.Scene.First(g => g.name == names[0] && g.activeInHierarchy).transform;
 		foreach (string name in names.Skip(1))
-			found = Enumerable.Range(0, found.childCount).Select(found.GetChild)
-				.Where(c => c.gameObject.activeSelf && (c.name == name || c.GetSiblingIndex().ToString() == name)).First();
-		return found ?? throw new ArgumentException(path);
+			found = int.TryParse(name, out int index) ? found.GetChild(index)
+				: Enumerable.Range(0, found.childCount).Select(found.GetChild).First(c => c.name == name && c.gameObject.activeSelf);
+		return found.gameObject.activeInHierarchy ? found : throw new ArgumentException(path);
 	}
-
-	static int GetSiblingIndex(this Transform child) => Enumerable.Range(0, child.parent.childCount).First(i => child.parent.GetChild(i) == child);
 
 	static void Click(Transform target)
 	{

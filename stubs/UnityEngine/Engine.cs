@@ -186,7 +186,7 @@ namespace UnityEngine
 			Each("Start");
 			if (Time.timeScale > 0)
 				Each("FixedUpdate");
-			Each("Start");
+			Each("Start"); // for objects that FixedUpdate created
 			Each("Update");
 			Resume(false);
 			Resume(true);
@@ -202,11 +202,7 @@ namespace UnityEngine
 		/// <summary>Destroys every scene object, runs the scene's builder, then wakes its objects.</summary>
 		public static void Load(string name)
 		{
-			pendingScene = null;
-			foreach (GameObject root in Scene.Where(g => !g.transform.parent).ToList())
-				Kill(root);
-			routines.Clear();
-			doomed.Clear();
+			Clear();
 			SceneName = name;
 			building = true;
 			try { Scenes[name](); }
@@ -218,11 +214,7 @@ namespace UnityEngine
 		/// <summary>Puts the engine back to its first state, with no scene loaded.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject root in Scene.Where(g => !g.transform.parent).ToList())
-				Kill(root);
-			routines.Clear();
-			doomed.Clear();
-			pendingScene = null;
+			Clear();
 			Time.time = 0;
 			Time.timeScale = 1;
 			Exceptions = 0;
@@ -230,6 +222,15 @@ namespace UnityEngine
 			PlayerPrefs.Forget();
 			Physics2D.gravity = new Vector2(0, -9.81f);
 			Input.acceleration = Vector3.zero;
+		}
+
+		static void Clear()
+		{
+			foreach (GameObject root in Scene.Where(g => !g.transform.parent).ToList())
+				Kill(root);
+			routines.Clear();
+			doomed.Clear();
+			pendingScene = null;
 		}
 
 		/// <summary>Runs an action as the engine runs a script: an exception is printed and counted.</summary>
