@@ -48,7 +48,7 @@ public static class Program
 					Click(Find(rest));
 					break;
 				case "slide":
-					Slider slider = Find(string.Join(" ", words.Skip(1).SkipLast(1))).GetComponent<Slider>();
+					Slider slider = Find(string.Join(" ", words.Skip(1).SkipLast(1))).GetComponent<Slider>() ?? throw new ArgumentException();
 					float value = Number(words[^1]);
 					Engine.Guard(() => slider.value = value);
 					break;
