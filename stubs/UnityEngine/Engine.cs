@@ -222,6 +222,7 @@ namespace UnityEngine
 			PlayerPrefs.Forget();
 			Physics2D.gravity = new Vector2(0, -9.81f);
 			Input.acceleration = Vector3.zero;
+			Input.mouseDown = Input.mouseHeld = Input.mouseUp = false;
 		}
 
 		static void Clear()
