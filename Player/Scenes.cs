@@ -172,7 +172,8 @@ public static class Scenes
 	{
 		New("Main Camera", null, typeof(Camera));
 		Sprite("Background", null).AddComponent<AnimAlpfa>().GetComponent<SpriteRenderer>().sprite = new Sprite("Background");
-		GameObject spawner = New("Spawner", null, typeof(GenElements), typeof(LineRenderer), typeof(AudioSource));
+		GameObject spawner = New("Spawner", null, typeof(GenElements), typeof(LineRenderer), typeof(AudioSource), typeof(ApplyChangeVolume));
+		spawner.GetComponent<ApplyChangeVolume>().Music = false;
 		spawner.transform.localPosition = new Vector3(0, 4, 0);
 		GenElements gen = spawner.GetComponent<GenElements>();
 		gen.levelsMap = levelsMap;
@@ -194,6 +195,7 @@ public static class Scenes
 		gen.textTimer = UI<Text>("textTimer", canvas);
 		gen.imageTimer = Picture("imageTimer", canvas);
 		gen.effectTimerEnd = Picture("effectTimerEnd", canvas);
+		gen.effectTimerEnd.color = new Color(1, 1, 1, 0);
 		gen.panelTimerEnd = Inactive(Panel("panelTimerEnd", canvas).gameObject).transform;
 		Button("PauseButton", gen.PauseButton, canvas);
 		Button("ShakeButton", gen.RandomMove, canvas);

@@ -102,11 +102,10 @@ public class AfterRoundTests : GameTest
 		string printed = Round(0);
 		Assert.Equal("05-InterstitialShow", Engine.SceneName);
 		Assert.Equal(0, PlayerPrefs.GetInt("counterAds"));
-		printed += Run("wait 0.02");
 		Assert.Contains("Ads: interstitial shown", printed);
 		Run("wait 0.46");
 		Assert.Equal("05-InterstitialShow", Engine.SceneName);
-		Run("wait 0.04");
+		Run("wait 0.02");
 		Assert.Equal("00-menu", Engine.SceneName);
 	}
 

@@ -103,6 +103,7 @@ public class RoundTests : GameTest
 	{
 		PlayerPrefs.SetInt("pointsFull", 1000);
 		Play();
+		Assert.Equal(0, Get<Image>("effectTimerEnd").color.a);
 		Run($"wait {gen.CurrentTimer - 5:0.00}");
 		Assert.Equal("4", Get<Text>("textTimer").text);
 		Assert.InRange(Get<Image>("imageTimer").fillAmount, 0.9f, 0.95f);
@@ -142,8 +143,9 @@ public class RoundTests : GameTest
 		Assert.True(Get<AudioSource>("Music").isPlaying);
 		Assert.True(GL.ElGen.Count > count && gen.CurrentTimer < timer);
 
-		Run("click PauseButton", "click MenuButton", "wait 0.02");
+		Run("click PauseButton", "click MenuButton");
 		Assert.Equal("00-menu", Engine.SceneName);
+		Assert.Equal("1", Get<Text>("TextLevel").text);
 		Assert.Equal(1, Time.timeScale);
 	}
 
@@ -202,6 +204,7 @@ public class RoundTests : GameTest
 		Play();
 		Run("key 1");
 		Assert.Equal(0.3f, Get<AudioSource>("Sound_boom").volume);
+		Assert.Equal(0.3f, Get<AudioSource>("Spawner").volume);
 		Assert.Equal(0.25f, Get<AudioSource>("Music").volume);
 
 		Transform explosion = (Transform)Object.Instantiate(GL.ElGen[0].GetComponent<DestructElement>().effectPref, Vector3.zero, Quaternion.identity);

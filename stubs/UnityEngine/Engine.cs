@@ -195,8 +195,10 @@ namespace UnityEngine
 				doomed.Remove(entry);
 				Kill(entry.obj);
 			}
-			if (pendingScene != null)
-				Load(pendingScene);
+			if (pendingScene == null)
+				return;
+			Load(pendingScene);
+			Each("Start"); // as in the engine, no input reaches a scene before its Start has run
 		}
 
 		/// <summary>Destroys every scene object, runs the scene's builder, then wakes its objects.</summary>

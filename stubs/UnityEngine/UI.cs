@@ -78,6 +78,7 @@ namespace UnityEngine.UI
 
 	public class Slider : ValueControl<float>
 	{
-		public float value { get => Value; set => Value = value; }
+		// As in the engine, the value stays within the range, here the engine's default of 0 to 1.
+		public float value { get => Value; set => Value = Mathf.Clamp(value, 0, 1); }
 	}
 }
