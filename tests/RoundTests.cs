@@ -174,7 +174,7 @@ public class RoundTests : GameTest
 		Run("tilt 0.1 -0.2", "wait 0.1");
 		Assert.Equal(new Vector2(0, -9.81f), Physics2D.gravity);
 
-		Run("click PauseButton", "click MenuButton", "wait 0.02", "click GyroToggle");
+		Run("click PauseButton", "click MenuButton", "click GyroToggle");
 		Play();
 		Assert.Equal(new Vector2(2, -6), Physics2D.gravity);
 		Run("tilt 1 -1", "wait 0.02");
