@@ -35,7 +35,7 @@ public class AddFruct : MonoBehaviour {
 		
 		text = levelsMap.text;
 		string[] n = {"\r\n"};
-		string[] n1 = text.Split(n, System.StringSplitOptions.None);
+		string[] n1 = text.Split(n, System.StringSplitOptions.RemoveEmptyEntries);
 		
 		map = new MapBonus[n1.Length];
 		
@@ -82,7 +82,7 @@ public class AddFruct : MonoBehaviour {
 	{
 		if(Time.time - StartTime > 2f)
 		{
-            if (GL.FlagAds && GL.counterAds == 3)
+            if (GL.FlagAds && GL.counterAds >= 3)
             {
                 GL.counterAds = 0;
                 PlayerPrefs.SetInt("counterAds", GL.counterAds);

@@ -108,7 +108,7 @@ public class GenElements : MonoBehaviour {
 		text=levelsMap.text;
 		string[] sep = new string[]{ "\r\n" };
 		// Rows must be separated by CR LF; the row index is the level number.
-		string[] res=text.Split(sep,System.StringSplitOptions.None);
+		string[] res=text.Split(sep,System.StringSplitOptions.RemoveEmptyEntries);
 
 		trElement=new Element[res.Length];
 		for(int i=0;i<res.Length;i++){
@@ -521,9 +521,9 @@ public class GenElements : MonoBehaviour {
 		else{//переход в main menu
 			//rekLAM
 			if(GL.FlagAds==true){
-				// Every third counted round that does not level up shows the interstitial and
-				// restarts the counter.
-				if(GL.counterAds==3){
+				// Once three or more rounds are counted, a round that does not level up shows the
+				// interstitial and restarts the counter.
+				if(GL.counterAds>=3){
 					GL.counterAds=0;
 					PlayerPrefs.SetInt("counterAds",GL.counterAds);
 					Application.LoadLevel("05-InterstitialShow");

@@ -325,16 +325,15 @@ public class MenuControl : MonoBehaviour
 		}
 
 
-		// massivInt is 1-based; each line of the level map gives an element number before its
-		// first '-'. The map needs no more than AmountElement lines, or the index runs past the
-		// array.
-		int[] massivInt = new int[GL.AmountElement+1];
-
 		string localLevelMap = levelsMap.text;
 
 		string[] delimiterChars = { "\r\n"};
 		// Only "\r\n" line endings split the map; a file saved with "\n" alone becomes one line.
-		string[] массивНомеровСтрок = localLevelMap.Split(delimiterChars, StringSplitOptions.None);
+		string[] массивНомеровСтрок = localLevelMap.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+
+		// massivInt is 1-based; each line of the level map gives an element number before its
+		// first '-'. It holds every line of the map and at least the AmountElement slots below.
+		int[] massivInt = new int[Math.Max(GL.AmountElement, массивНомеровСтрок.Length)+1];
 		for (int i = 0; i < массивНомеровСтрок.Length; i++)
 		{
 
@@ -463,6 +462,7 @@ public class MenuControl : MonoBehaviour
 						//на случай если не хватает места еще на одно слово (если первое слово в тестовой строке буквы длинной больше чем остальной строки)
 						if ((i - start) == 0) 
 						{
+							newLine = newLine + words[i] + "\r\n"; // a word longer than the line goes on a line of its own
 							TestCount = 0; start = i + 1; 
 							continue;
 						}
@@ -718,7 +718,7 @@ public class MenuControl : MonoBehaviour
 					float interval5 = s1 - interval4 ;
 						
 						int ChasaFull = (int)(interval5/3600f);
-						int ChasaContFull = (int)(interval5/60f) - ChasaFull*3600;
+						int ChasaContFull = (int)(interval5/60f) - ChasaFull*60;
 						int SecFull = (int)interval5 - ChasaContFull*60 - ChasaFull*3600;
 
 				    string StrTime = String.Empty;

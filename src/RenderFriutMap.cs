@@ -17,13 +17,13 @@ public class RenderFriutMap : MonoBehaviour {
 
 		int[,] map;
 
-		map = new int[GL.AmountElement+ 1, 5];
-		
 		string Symb = levelsMap.text;
 
 		// Lines must be separated by CRLF. Text with other line endings stays one entry, so only
 		// level 1 is filled.
-		string[] DataLevelsMas = Symb.Split(new[] { "\r\n" }, System.StringSplitOptions.None);
+		string[] DataLevelsMas = Symb.Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+
+		map = new int[DataLevelsMas.Length + 1, 5];
 
 		for (int i= 0; i < DataLevelsMas.Length; i++) {
 

@@ -135,6 +135,22 @@ public class AfterRoundTests : GameTest
 	}
 
 	[Fact]
+	public void ACounterLeftAtThreeByQuittingOnTheNewFruitScreenShowsTheInterstitialAfterTheNextRound()
+	{
+		PlayerPrefs.SetInt("pointsFull", 99000);
+		PlayerPrefs.SetInt("counterAds", 2);
+		Start();
+		Round(1000);
+		Assert.Equal("03-addLevel", Engine.SceneName);
+		Restart();
+
+		Start();
+		Round(0);
+		Assert.Equal("05-InterstitialShow", Engine.SceneName);
+		Assert.Equal(0, PlayerPrefs.GetInt("counterAds"));
+	}
+
+	[Fact]
 	public void AtTheLastLevelNothingIsBankedAndTheMenuShowsTheMaximum()
 	{
 		PlayerPrefs.SetInt("level", 48);

@@ -24,10 +24,16 @@ public abstract class GameTest : IDisposable
 		string directory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 		Directory.CreateDirectory(directory);
 		Directory.SetCurrentDirectory(directory);
+		Restart();
+		Console.SetOut(output);
+	}
+
+	/// <summary>As the program ends and starts again: the saved PlayerPrefs.txt stays.</summary>
+	protected static void Restart()
+	{
 		foreach (FieldInfo field in fields)
 			field.SetValue(null, field.GetValue(null) is List<Transform> ? new List<Transform>() : firstValues[field]);
 		Engine.Reset();
-		Console.SetOut(output);
 	}
 
 	/// <summary>Opens 00-menu as the start program does and returns what it printed.</summary>

@@ -163,7 +163,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TheMapListsEachLevelsFruitsAndScrolls()
 	{
-		Start("scroll 2");
+		Start("scroll 2"); // levelsMap.txt ends with a line break, as text files do
 
 		Transform texts = GameObject.Find("MapText").transform;
 		Transform fruits = GameObject.Find("MapFructs").transform;
@@ -172,6 +172,27 @@ public class MenuTests : GameTest
 		Assert.Equal(245, fruits.childCount);
 		Assert.Equal("el50", fruits.GetChild(244).GetComponent<Image>().sprite.name);
 		Assert.Equal(-200f, ((RectTransform)GameObject.Find("MapSlider").transform).anchoredPosition.y);
+	}
+
+	[Fact]
+	public void AMapWithMoreLevelsThanFruitKindsOpensTheMenuAndListsEveryLevel()
+	{
+		Start();
+		Action menu = Engine.Scenes["00-menu"];
+		TextAsset longer = new TextAsset(Get<MenuControl>("Menu").levelsMap.text + "50-0-Extra-60-46-47-48-49-50\r\n50-0-Extra-60-46-47-48-49-50\r\n");
+		Engine.Scenes["00-menu"] = () => { menu(); Get<MenuControl>("Menu").levelsMap = Get<RenderFriutMap>("PanelMap").levelsMap = longer; };
+		try
+		{
+			Application.LoadLevel("00-menu");
+			Run("wait 0.02");
+		}
+		finally
+		{
+			Engine.Scenes["00-menu"] = menu;
+		}
+
+		Assert.Equal(50, GameObject.Find("PanelFructs").transform.childCount);
+		Assert.Equal("51", GameObject.Find("MapText").transform.GetChild(50).GetComponent<Text>().text);
 	}
 
 	static void Pay(string sku) =>
