@@ -100,32 +100,31 @@ public class GenElements : MonoBehaviour {
 		// indices must lie in 1..AmountElement.
 		prElement=new Transform[GL.AmountElement+1];
 		for(int i=1;i<GL.AmountElement+1;i++){
-			GameObject obj1=Resources.Load("el"+i.ToString()) as GameObject;
-			Transform tr=obj1.transform;
-			prElement[i]=tr;
+			GameObject prEl=Resources.Load("el"+i) as GameObject;
+			prElement[i]=prEl.transform;
 		}
 
 		text=levelsMap.text;
 		string[] sep = new string[]{ "\r\n" };
 		// Rows must be separated by CR LF; the row index is the level number.
-		string[] res=text.Split(sep,System.StringSplitOptions.RemoveEmptyEntries);
+		string[] lines=text.Split(sep,System.StringSplitOptions.RemoveEmptyEntries);
 
-		trElement=new Element[res.Length];
-		for(int i=0;i<res.Length;i++){
+		trElement=new Element[lines.Length];
+		for(int i=0;i<lines.Length;i++){
 			string[] sep1 = new string[]{ "-" };
-			string[] res1=res[i].Split(sep1,System.StringSplitOptions.None);
+			string[] fields=lines[i].Split(sep1,System.StringSplitOptions.None);
 			Element el=new Element();
 			// Each map row is split on "-": fields 0 to 2 are not read here, field 3 is the
 			// element cap for that level, and fields from 4 on are indices into prElement. A row
 			// with fewer than four fields throws.
-			el.element=new Transform[res1.Length-4];
+			el.element=new Transform[fields.Length-4];
 			trElement[i]=el;
 			if(GL.level==i){
-				MaxEl=int.Parse(res1[3]);//max el
+				MaxEl=int.Parse(fields[3]);//max el
 			}
-			for(int j=4;j<res1.Length;j++){
+			for(int j=4;j<fields.Length;j++){
 				//трансформ элемента 
-				trElement[i].element[j-4]=prElement[int.Parse(res1[j])];
+				trElement[i].element[j-4]=prElement[int.Parse(fields[j])];
 			}
 		}
 
@@ -176,8 +175,7 @@ public class GenElements : MonoBehaviour {
 		GL.TRTextMonets=new Vector3(169,GL.CanvasTransform.GetComponent<RectTransform>().sizeDelta.y+TextMonets.GetComponent<RectTransform>().anchoredPosition.y*GL.CanvasTransform.GetComponent<RectTransform>().localScale.y-4,0);
 		GL.Pith=1;
 		if(GL.FlagGiro==false){
-			Vector2 GQ=new Vector2(0,-9.81f);
-			Physics2D.gravity=GQ;
+			Physics2D.gravity=new Vector2(0,-9.81f);
 		}
 	}
 
@@ -194,26 +192,25 @@ public class GenElements : MonoBehaviour {
 		}
 		for(int i=0;i<count;i++){
 			if(GL.ElGen.Count<MaxEl){
-				int x1=0;
+				int firstSlot=0;
 				// Flag54 keeps slot 0 of the level's list from ever spawning.
 				if(GL.Flag54==true){
-					x1=1;//элемент 4
+					firstSlot=1;//элемент 4
 				}
-				int elem=Random.Range(x1, trElement[GL.level].element.Length);
+				int elem=Random.Range(firstSlot, trElement[GL.level].element.Length);
 				// Integer Range excludes the max, giving an x offset of -3.0 to 2.9.
-				int xx1=Random.Range(-30, 30);
-				float xx11=xx1/10.0f;
-				Vector3 pos=new Vector3(transform.position.x+xx11, transform.position.y, transform.position.z);
+				float offsetX=Random.Range(-30, 30)/10.0f;
+				Vector3 pos=new Vector3(transform.position.x+offsetX, transform.position.y, transform.position.z);
 
 				Transform el=Instantiate(trElement[GL.level].element[elem],pos,Quaternion.identity)as Transform;
 
-				Transform el1=Instantiate(firePref,Vector3.zero,Quaternion.identity)as Transform;
-				el1.parent=el;
-				el1.localPosition=Vector3.zero;
-				el1.localRotation=Quaternion.identity;
+				Transform fire=Instantiate(firePref,Vector3.zero,Quaternion.identity)as Transform;
+				fire.parent=el;
+				fire.localPosition=Vector3.zero;
+				fire.localRotation=Quaternion.identity;
 				// Child order is relied on elsewhere: 0 is the normal look, 1 is this glow, 2 is
 				// the selected look.
-				el1.SetSiblingIndex(1);
+				fire.SetSiblingIndex(1);
 
 				GL.ElGen.Add(el);
 			}
@@ -236,24 +233,24 @@ public class GenElements : MonoBehaviour {
 		for(int i=0;i<GL.ElGen.Count;i++){
 			if(GL.ElGen[i]!=null && GL.ElGen[i].GetComponent<Rigidbody2D>()!=null){
 
-				int xx1=Random.Range(300, 600);//положительная сила
+				int upForce=Random.Range(300, 600);//положительная сила
 				// Yields 1 or 2 only, so the side push is always plus or minus 800; the upward
 				// push is 300..599 and the torque is -20..19.
-				int xx11=Random.Range(1, 3);//lf or rt
+				int side=Random.Range(1, 3);//lf or rt
 
-				int xx2=0;//lf or rt
-				if(xx11==1){
-					xx2=-800;
+				int sideForce=0;//lf or rt
+				if(side==1){
+					sideForce=-800;
 				}
-				else if(xx11==2){
-					xx2=800;
+				else if(side==2){
+					sideForce=800;
 				}
-				Vector2 motionVector1=new Vector2(xx2, xx1);
+				Vector2 motionVector1=new Vector2(sideForce, upForce);
 				GL.ElGen[i].GetComponent<Rigidbody2D>().AddForce(motionVector1);
 
 
-				int xx3=Random.Range(-20, 20);//вращение       
-				GL.ElGen[i].GetComponent<Rigidbody2D>().AddTorque(xx3);
+				int torque=Random.Range(-20, 20);//вращение       
+				GL.ElGen[i].GetComponent<Rigidbody2D>().AddTorque(torque);
 			}
 		}
 	}
@@ -357,24 +354,24 @@ public class GenElements : MonoBehaviour {
 			return;
 		}
 
-		string monetsRes=string.Empty;
+		string countText=string.Empty;
 		// The "#,###" format prints nothing for zero, so zero is written by hand.
 		if(GL.points==0){
-			monetsRes="0";
+			countText="0";
 		}
 		else{
-			monetsRes=string.Format("{0:#,###}", GL.points);
+			countText=string.Format("{0:#,###}", GL.points);
 		}
-		TextPoints.GetComponent<Text>().text=monetsRes;
+		TextPoints.GetComponent<Text>().text=countText;
 
-		monetsRes=string.Empty;
+		countText=string.Empty;
 		if(GL.AmountsMonets==0){
-			monetsRes="0";
+			countText="0";
 		}
 		else{
-			monetsRes=string.Format("{0:#,###}", GL.AmountsMonets);
+			countText=string.Format("{0:#,###}", GL.AmountsMonets);
 		}
-		TextMonets.GetComponent<Text>().text=monetsRes;;
+		TextMonets.GetComponent<Text>().text=countText;
 		
 		if(GL.ModeDemon==true){
 			return;
@@ -398,8 +395,7 @@ public class GenElements : MonoBehaviour {
 		if(CurrentTimer>0){
 			// Counts in fixed steps; (int) truncates, so 59.9 shows as 59.
 			CurrentTimer=CurrentTimer-Time.fixedDeltaTime;
-			int m=(int)CurrentTimer;
-			textTimer.text=m.ToString();
+			textTimer.text=((int)CurrentTimer).ToString();
 			imageTimer.fillAmount=(1-(CurrentTimer/MaxTimer));
 			// Under 7 seconds the warning alpha ramps 0 to 1 and back, about one second each way.
 			if(CurrentTimer<7){
@@ -449,8 +445,7 @@ public class GenElements : MonoBehaviour {
 			x=Mathf.Clamp(x, -9.81f, 9.81f);
 			y=Input.acceleration.y*30;
 			y=Mathf.Clamp(y, -9.81f, 9.81f);
-			Vector2 gravity= new Vector2(x, y);
-			Physics2D.gravity=gravity;
+			Physics2D.gravity=new Vector2(x, y);
 		}
 
 		//pith
@@ -487,15 +482,15 @@ public class GenElements : MonoBehaviour {
 		GL.AmountsMonetsFull=GL.AmountsMonetsFull+GL.AmountsMonets;
 		GL.AmountsMonets=0;
 		
-		int tmp=GL.level;
-		if(GL.MapLevelPoints.Length>tmp+1){
+		int newLevel=GL.level;
+		if(GL.MapLevelPoints.Length>newLevel+1){
 			// Carries leftover points across thresholds. Example: level 0, pointsFull 1500,
 			// MapLevelPoints {0,1000,2000}: 1500>=1000 gives level 1 with 500 left, and 500<2000
 			// stops.
-			while(GL.pointsFull>=GL.MapLevelPoints[tmp+1]){
-				tmp=tmp+1;//next lev
-				GL.pointsFull=GL.pointsFull-GL.MapLevelPoints[tmp];
-				if(GL.MapLevelPoints.Length<=tmp+1){
+			while(GL.pointsFull>=GL.MapLevelPoints[newLevel+1]){
+				newLevel=newLevel+1;//next lev
+				GL.pointsFull=GL.pointsFull-GL.MapLevelPoints[newLevel];
+				if(GL.MapLevelPoints.Length<=newLevel+1){
 					break;
 				}
 			}
@@ -512,8 +507,8 @@ public class GenElements : MonoBehaviour {
 			PlayerPrefs.SetInt("counterAds",GL.counterAds);
 		}
 
-		if(tmp>GL.level){//переход на новый уровень дополнительного карты
-			GL.level=tmp;
+		if(newLevel>GL.level){//переход на новый уровень дополнительного карты
+			GL.level=newLevel;
 			PlayerPrefs.SetInt("level",GL.level);
 			SendAnalitics();
 			Application.LoadLevel("03-addLevel");
@@ -542,21 +537,20 @@ public class GenElements : MonoBehaviour {
 	/// </para>
 	/// </summary>
 	private bool inspectionTag(string tag){
-		bool bb=false;
+		bool isElementTag=false;
 		for(int i=1;i<GL.AmountElement+1;i++){
-			if(tag=="el"+i.ToString()){
-				bb=true;
+			if(tag=="el"+i){
+				isElementTag=true;
 			}
 		}
-		return bb;
+		return isElementTag;
 	}
 
 	void SendAnalitics(){
-		string ss="addlevel";
-		Dictionary<string,object> obj1=new Dictionary<string, object>();
-		obj1.Add("level",GL.level);
-		obj1.Add("pointsFull",GL.pointsFull);
-		UnityEngine.Analytics.Analytics.CustomEvent(ss,obj1);
+		Dictionary<string,object> eventData=new Dictionary<string, object>();
+		eventData.Add("level",GL.level);
+		eventData.Add("pointsFull",GL.pointsFull);
+		UnityEngine.Analytics.Analytics.CustomEvent("addlevel",eventData);
 		print("CustomEvent");
 	}
 
