@@ -215,20 +215,19 @@ public class MenuControl : MonoBehaviour
 
 		GL.AmountsMonetsMenu = GL.AmountsMonetsFull;
 
-		string hu12 = string.Empty;
+		string monetsText = string.Empty;
 		if(GL.AmountsMonetsFull == 0)
 		{
-			hu12 = "0";
+			monetsText = "0";
 		} else
 		{
-			hu12 = string.Format("{0:#,###}",GL.AmountsMonetsFull);
+			monetsText = string.Format("{0:#,###}",GL.AmountsMonetsFull);
 		}
 
-		TextMonets.GetComponent<Text>().text = hu12;
+		TextMonets.GetComponent<Text>().text = monetsText;
 
 		 VisLive();
 
-		 int hu1 = 0;
 		 string prPointsStr = "0";
 		 string prMaxPointsStr = "0";
 
@@ -236,8 +235,7 @@ public class MenuControl : MonoBehaviour
 		 // animate the rollover in FixedUpdate. One gem is awarded per level gained.
 		 if(GL.prLevel < GL.level)
 		 {
-		    hu1 = GL.prLevel+1;
-		    TextLevel.GetComponent<Text>().text = hu1.ToString();
+		    TextLevel.GetComponent<Text>().text = (GL.prLevel+1).ToString();
 
 		  	AmountPRBar = 1.0f;
 
@@ -267,8 +265,7 @@ public class MenuControl : MonoBehaviour
 
 			 if(GL.MapLevelPoints.Length < (GL.level + 2))
 			 {
-				hu1 = GL.level+1;
-				TextLevel.GetComponent<Text>().text = hu1.ToString();
+				TextLevel.GetComponent<Text>().text = (GL.level+1).ToString();
 
 				prBarText.text = "- Maximum level -";
 
@@ -281,12 +278,11 @@ public class MenuControl : MonoBehaviour
 			 } else
 			 {
 
-				hu1 = GL.level+1;
-				TextLevel.GetComponent<Text>().text = hu1.ToString();
+				TextLevel.GetComponent<Text>().text = (GL.level+1).ToString();
 
 				// Fraction of the next level's threshold already earned, e.g. 130000 points toward
 				// level index 3 (220000) gives about 0.59.
-				AmountPRBar = (float)GL.pointsFull/(float)GL.MapLevelPoints[GL.level+1];
+				AmountPRBar = (float)GL.pointsFull/GL.MapLevelPoints[GL.level+1];
 
 				prBar.fillAmount = GL.prZnPrBar;
 
@@ -325,21 +321,21 @@ public class MenuControl : MonoBehaviour
 		}
 
 
-		string localLevelMap = levelsMap.text;
+		string mapText = levelsMap.text;
 
 		string[] delimiterChars = { "\r\n"};
 		// Only "\r\n" line endings split the map; a file saved with "\n" alone becomes one line.
-		string[] массивНомеровСтрок = localLevelMap.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+		string[] mapLines = mapText.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
 
 		// massivInt is 1-based; each line of the level map gives an element number before its
 		// first '-'. It holds every line of the map and at least the AmountElement slots below.
-		int[] massivInt = new int[Math.Max(GL.AmountElement, массивНомеровСтрок.Length)+1];
-		for (int i = 0; i < массивНомеровСтрок.Length; i++)
+		int[] massivInt = new int[Math.Max(GL.AmountElement, mapLines.Length)+1];
+		for (int i = 0; i < mapLines.Length; i++)
 		{
 
 			string[] separators = { "-" };
-			string[] out1 = массивНомеровСтрок[i].Split(separators, StringSplitOptions.None);
-			massivInt[i+1] =  Int32.Parse(out1[0]);
+			string[] fields = mapLines[i].Split(separators, StringSplitOptions.None);
+			massivInt[i+1] =  Int32.Parse(fields[0]);
 
 		}
 
@@ -391,8 +387,8 @@ public class MenuControl : MonoBehaviour
 			} 
 		}
 
-		localLevelMap = descriptionMap.text;
-		MassInfoDes = localLevelMap.Split(delimiterChars, StringSplitOptions.None);
+		mapText = descriptionMap.text;
+		MassInfoDes = mapText.Split(delimiterChars, StringSplitOptions.None);
 	}
 
 	public Transform PanelDesc;
@@ -516,7 +512,6 @@ public class MenuControl : MonoBehaviour
 		// Runs only while the shown progress lags the saved progress, and stops when both match.
 		if((GL.prLevel != GL.level)||(GL.PRpointsFull != GL.pointsFull))
 		{
-					int hu1 = 0;
 		   	        string prPointsStr = "0";
 		   	        string prMaxPointsStr = "0";
 			 if(GL.prLevel < GL.level)
@@ -534,13 +529,11 @@ public class MenuControl : MonoBehaviour
 
 						prBar.fillAmount = GL.prZnPrBar;
 
-				        float PRpointsFullFlFull = (float)GL.prZnPrBar * (float)GL.MapLevelPoints[GL.prLevel+1];
+				        int shownPoints = (int)(GL.prZnPrBar * GL.MapLevelPoints[GL.prLevel+1]);
 
-				        int PRpointsFullPRInt = (int) PRpointsFullFlFull;
-
-				        if(PRpointsFullPRInt > 0)
+				        if(shownPoints > 0)
 				        {
-				        	prPointsStr = string.Format("{0:#,###}",PRpointsFullPRInt);
+				        	prPointsStr = string.Format("{0:#,###}",shownPoints);
 				        }
 
 				        if(GL.MapLevelPoints[GL.prLevel+1] > 0)
@@ -555,8 +548,7 @@ public class MenuControl : MonoBehaviour
 				             Instantiate(prEffect1,TREffect1.position,Quaternion.identity);
 
 
-						   	hu1 = GL.level+1;
-				           	TextLevel.GetComponent<Text>().text = hu1.ToString(); 
+				           	TextLevel.GetComponent<Text>().text = (GL.level+1).ToString(); 
 
 				   	       GL.PRpointsFull = 0;
 						   GL.prZnPrBar = 0;
@@ -566,7 +558,7 @@ public class MenuControl : MonoBehaviour
 						  	 AmountPRBar = 1.0f;
 						    } else
 						    {
-		   				   AmountPRBar = (float)GL.pointsFull/(float)GL.MapLevelPoints[GL.level+1];
+		   				   AmountPRBar = (float)GL.pointsFull/GL.MapLevelPoints[GL.level+1];
 						    }
 						 }
 
@@ -581,8 +573,7 @@ public class MenuControl : MonoBehaviour
 				//проверка на последний уровень...
 				if(GL.MapLevelPoints.Length < (GL.level + 2))
 				{
-					       hu1 = GL.level+1;
-				           TextLevel.GetComponent<Text>().text = hu1.ToString();
+				           TextLevel.GetComponent<Text>().text = (GL.level+1).ToString();
 				           prBarText.text = "- Maximum level -";
 
 						   prBar.fillAmount = 1f;
@@ -605,13 +596,11 @@ public class MenuControl : MonoBehaviour
 
 						prBar.fillAmount = GL.prZnPrBar;
 
-				        float PRpointsFullFlFull = (float)GL.prZnPrBar * (float)GL.MapLevelPoints[GL.level+1];
+				        int shownPoints = (int)(GL.prZnPrBar * GL.MapLevelPoints[GL.level+1]);
 
-				        int PRpointsFullPRInt = (int) PRpointsFullFlFull;
-
-				        if(PRpointsFullPRInt > 0)
+				        if(shownPoints > 0)
 				        {
-				        	prPointsStr = string.Format("{0:#,###}",PRpointsFullPRInt);
+				        	prPointsStr = string.Format("{0:#,###}",shownPoints);
 				        }
 
 				        if(GL.MapLevelPoints[GL.level+1] > 0)
@@ -666,43 +655,43 @@ public class MenuControl : MonoBehaviour
 		   	    // Positive while lives are still refilling; LiveTime is when the last missing life
 		   	    // comes back, so the remaining time divided by MinutesLive says how many lives are
 		   	    // still missing.
-		   	    System.TimeSpan SpanS = GL.LiveTime.Subtract(System.DateTime.Now);
-			    float s1 = (float)SpanS.TotalSeconds;
+		   	    System.TimeSpan timeLeft = GL.LiveTime.Subtract(System.DateTime.Now);
+			    float secondsLeft = (float)timeLeft.TotalSeconds;
 
 				// Number of refill periods still pending, e.g. 20 minutes left with MinutesLive 14
 				// gives about 1.43.
-				float pr0 = (s1/60f)/(float)MinutesLive;
+				float periodsLeft = (secondsLeft/60f)/(float)MinutesLive;
 				
-				int amRest = 0;
+				int livesNow = 0;
 
-				if(pr0 > 0)
+				if(periodsLeft > 0)
 				{
 				// A partly elapsed period still counts as a missing life, so 1.43 pending means 2
 				// missing and 3 lives; an exact 2.0 also means 3.
-				if((float)(int)pr0 != pr0)
+				if((float)(int)periodsLeft != periodsLeft)
 				{
-				amRest = (5-((int)pr0+1));
+				livesNow = (5-((int)periodsLeft+1));
 				} else
 				{
-				amRest = (5-(int)pr0);
+				livesNow = (5-(int)periodsLeft);
 				}
 				} else
 				{
-				amRest = 5;
+				livesNow = 5;
 				}
 
-				if(amRest > 5)
+				if(livesNow > 5)
 				{
-				 amRest = 5;
+				 livesNow = 5;
 				}
 
 
 
 				// Lives only go up here; a count above the computed one, such as bonus lives over
 				// five, is kept.
-				if(amRest > GL.AmountsLive)
+				if(livesNow > GL.AmountsLive)
 				{
-				GL.AmountsLive = amRest;
+				GL.AmountsLive = livesNow;
                 VisLive();
                 PlayerPrefs.SetInt("live",GL.AmountsLive);
 				}
@@ -712,26 +701,23 @@ public class MenuControl : MonoBehaviour
 				{
 					// The time left in the current period is the total remaining minus the whole
 					// pending periods, e.g. 20 minutes left minus 14 gives a 6:00 countdown.
-					float interval3 =  (int)pr0 * (float)MinutesLive;
-					float interval4 = interval3 * 60f;
+					float periodSeconds = secondsLeft - (int)periodsLeft * (float)MinutesLive * 60f;
 						
-					float interval5 = s1 - interval4 ;
-						
-						int ChasaFull = (int)(interval5/3600f);
-						int ChasaContFull = (int)(interval5/60f) - ChasaFull*60;
-						int SecFull = (int)interval5 - ChasaContFull*60 - ChasaFull*3600;
+						int hours = (int)(periodSeconds/3600f);
+						int minutes = (int)(periodSeconds/60f) - hours*60;
+						int seconds = (int)periodSeconds - minutes*60 - hours*3600;
 
 				    string StrTime = String.Empty;
 
-					if(ChasaFull > 0)
+					if(hours > 0)
 					{
-						StrTime = string.Format("{0:d2}", ChasaFull) + ":" + string.Format("{0:d2}", ChasaContFull) + ":"+ string.Format("{0:d2}", SecFull);
+						StrTime = string.Format("{0:d2}", hours) + ":" + string.Format("{0:d2}", minutes) + ":"+ string.Format("{0:d2}", seconds);
 					} else
 					{
-						StrTime = string.Format("{0:d2}", ChasaContFull) + ":"+ string.Format("{0:d2}", SecFull);
+						StrTime = string.Format("{0:d2}", minutes) + ":"+ string.Format("{0:d2}", seconds);
 					}
 
-				    TextLive.text = StrTime.ToString();
+				    TextLive.text = StrTime;
 				}
 
 		} else
@@ -741,27 +727,27 @@ public class MenuControl : MonoBehaviour
 		    TextLive.text = "+" + amRest.ToString();
 		}
 
-		string hu00 = string.Empty;
+		string amountText = string.Empty;
 		if(GL.AmountsMonetsMenu == 0)
 		{
-			hu00= "0";
+			amountText= "0";
 		} else
 		{
-			hu00= string.Format("{0:#,###}",GL.AmountsMonetsMenu);
+			amountText= string.Format("{0:#,###}",GL.AmountsMonetsMenu);
 		}
 
-		TextMonets.GetComponent<Text>().text = hu00;
+		TextMonets.GetComponent<Text>().text = amountText;
 
-		hu00 = string.Empty;
+		amountText = string.Empty;
 		if(GL.AmountsAlmazFull == 0)
 		{
-			hu00= "0";
+			amountText= "0";
 		} else
 		{
-			hu00= string.Format("{0:#,###}",GL.AmountsAlmazFull);
+			amountText= string.Format("{0:#,###}",GL.AmountsAlmazFull);
 		}
 
-		TextRubins.GetComponent<Text>().text = hu00;
+		TextRubins.GetComponent<Text>().text = amountText;
 	}
 
 	public void LoadGame(){
