@@ -28,7 +28,7 @@ public class ADManagerInterstitial : MonoBehaviour
 
             AdRequest request = new AdRequest.Builder().Build();
 
-            interstitial.OnAdLoaded += ShowBannerAd;
+            interstitial.OnAdLoaded += ShowInterstitialAd;
 
             interstitial.LoadAd(request);
 
@@ -38,7 +38,7 @@ public class ADManagerInterstitial : MonoBehaviour
         }
     }
 
-    void ShowBannerAd(object o, System.EventArgs e)
+    void ShowInterstitialAd(object o, System.EventArgs e)
     {
         interstitial.Show();
         flagLoad = true;
@@ -50,7 +50,7 @@ public class ADManagerInterstitial : MonoBehaviour
     {
         if (useLoad)
         {
-            interstitial.OnAdLoaded -= ShowBannerAd;
+            interstitial.OnAdLoaded -= ShowInterstitialAd;
             interstitial.Destroy();
         }
     }

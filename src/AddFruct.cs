@@ -34,21 +34,21 @@ public class AddFruct : MonoBehaviour {
 		}
 		
 		text = levelsMap.text;
-		string[] n = {"\r\n"};
-		string[] n1 = text.Split(n, System.StringSplitOptions.RemoveEmptyEntries);
+		string[] lineBreak = {"\r\n"};
+		string[] lines = text.Split(lineBreak, System.StringSplitOptions.RemoveEmptyEntries);
 		
-		map = new MapBonus[n1.Length];
+		map = new MapBonus[lines.Length];
 		
-		for(int i = 0; i < n1.Length; i ++)
+		for(int i = 0; i < lines.Length; i ++)
 		{
-			string[] n2 = {"-"};
-			string[] n3 = n1[i].Split(n2, System.StringSplitOptions.None);
+			string[] dash = {"-"};
+			string[] fields = lines[i].Split(dash, System.StringSplitOptions.None);
 			
 			MapBonus mB = new MapBonus();
-			mB.prElement = prElement[int.Parse(n3[0])];
-			mB.spriteFon = fonSprite[int.Parse(n3[1])];
-			mB.name = n3[2];
-			mB.ID = int.Parse(n3[0]);
+			mB.prElement = prElement[int.Parse(fields[0])];
+			mB.spriteFon = fonSprite[int.Parse(fields[1])];
+			mB.name = fields[2];
+			mB.ID = int.Parse(fields[0]);
 			
 			map[i] = mB;
 		}
@@ -59,10 +59,9 @@ public class AddFruct : MonoBehaviour {
 		
 		
 		text = descriptionMap.text;
-		string[] n22 = {"\r\n"};
-		string[] n33 = text.Split(n22, System.StringSplitOptions.None);
+		string[] descriptions = text.Split(lineBreak, System.StringSplitOptions.None);
 		
-		TextLevelDes.text = n33[map[GL.level].ID - 1];
+		TextLevelDes.text = descriptions[map[GL.level].ID - 1];
 	}
 	
 	float StartTime;

@@ -18,8 +18,7 @@ public class AnimNewLevel : MonoBehaviour {
 	{
 		StartTime = Time.time;
 		
-		int rl= GL.level + 1;
-		TextLevel.text = rl.ToString();
+		TextLevel.text = (GL.level + 1).ToString();
 
         StartCoroutine(SetStateAnim());
     }

@@ -61,23 +61,23 @@ public class ApplyBonus : MonoBehaviour
 		}
 	}
 	
-	private void ChangeFlag(string id, bool direction)
+	private void ChangeFlag(string id, bool state)
 	{
 		if(id == "score")
 		{
-			GL.FlagScore = direction;
+			GL.FlagScore = state;
 
 		} else if(id == "coins")
 		{
-			GL.FlagCoin = direction;
+			GL.FlagCoin = state;
 
 		} else if(id == "time")
 		{
-			GL.FlagTime = direction;
+			GL.FlagTime = state;
 
 		} else if(id == "54")
 		{
-			GL.Flag54 = direction;
+			GL.Flag54 = state;
 		}
 	}
 }

@@ -15,7 +15,7 @@ public class DestructElement : MonoBehaviour {
 	
 	public float Pitch;
 	
-	public void StartSestF()
+	public void StartDestruct()
 	{
 		StartDest = true;
 		
@@ -58,10 +58,10 @@ public class DestructElement : MonoBehaviour {
 						Vector3 wp = Camera.main.WorldToScreenPoint(transform.position);
 
 
-                        Transform effText = Instantiate(GL.effectMonets, Vector3.zero, Quaternion.identity) as Transform;
-                        effText.parent = GL.CanvasTransform;
-                        effText.localScale = new Vector3(1f, 1f, 1f);
-                        effText.GetComponent<RectTransform>().anchoredPosition = wp / GL.CanvasTransform.localScale.x;
+                        Transform effMonet = Instantiate(GL.effectMonets, Vector3.zero, Quaternion.identity) as Transform;
+                        effMonet.parent = GL.CanvasTransform;
+                        effMonet.localScale = new Vector3(1f, 1f, 1f);
+                        effMonet.GetComponent<RectTransform>().anchoredPosition = wp / GL.CanvasTransform.localScale.x;
 
 						GL.Pith += 0.01f;
 						if(GL.Pith > 1.5f)

@@ -606,7 +606,7 @@ public class GenElements : MonoBehaviour {
 				// Explosions are staggered 0.1 s per chain position, with pitch rising by 0.02 per
 				// step.
 				SelectEL[i].GetComponent<DestructElement>().TimeEff=i/10.0f;
-				SelectEL[i].GetComponent<DestructElement>().StartSestF();//собственная поблема функции Invoke
+				SelectEL[i].GetComponent<DestructElement>().StartDestruct();//собственная поблема функции Invoke
 				SelectEL[i].GetComponent<DestructElement>().Pitch=i*0.02f;
 				
 				// Each step adds i*PointFactor plus 0..100. Example with three pieces and factor

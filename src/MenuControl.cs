@@ -468,7 +468,7 @@ public class MenuControl : MonoBehaviour
                          // they run out.
                          int testLengthOfString = lengthOfString - (lineLength - 1); //текущая длина строки
 
-                        float kol1= (float)testLengthOfString/(float)(i-1-start);  // деление на количество слов в тестовой строке
+                        float kol1= (float)testLengthOfString/(i-1-start);  // деление на количество слов в тестовой строке
                         int AddIndent1 = (int)kol1; // кол-во доп пробелов
 
                         int correctCount = 0; // коррекция длинны строки по пробелам

@@ -17,11 +17,11 @@ public class RenderFriutMap : MonoBehaviour {
 
 		int[,] map;
 
-		string Symb = levelsMap.text;
+		string mapText = levelsMap.text;
 
 		// Lines must be separated by CRLF. Text with other line endings stays one entry, so only
 		// level 1 is filled.
-		string[] DataLevelsMas = Symb.Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+		string[] DataLevelsMas = mapText.Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
 
 		map = new int[DataLevelsMas.Length + 1, 5];
 

@@ -10,7 +10,7 @@ public class ScreenShot : MonoBehaviour {
 	void Update () {
 		if (Input.GetKeyDown(KeyCode.F2)) 
 		{
-			StartCoroutine(UploadPNG1());
+			StartCoroutine(SavePNG());
 		}
 	}
 
@@ -32,7 +32,7 @@ public class ScreenShot : MonoBehaviour {
 		Debug.Log("Screen shot "+correctString+".png");
 	}
 
-	IEnumerator UploadPNG1() {
+	IEnumerator SavePNG() {
 		
 		// We should only read the screen buffer after rendering is complete
 
